@@ -27,7 +27,7 @@ namespace WeborderBaseNew
     /// </summary>
     public class StoreFinderViewModel : INotifyPropertyChanged
     {
-        static string API_URL = "https://orders.example/shop/api/stores";
+        static string API_URL = Environment.GetEnvironmentVariable("WEBORDER_STORES_URL") ?? "https://orders.example/shop/api/stores";
 
         Map _map;
 
