@@ -21,6 +21,8 @@ namespace WeborderBaseNew.Tests
     /// <summary>Plays the user's part on the phone stand-in, through a freshly started App.</summary>
     class Driver
     {
+        public static readonly string[] OrderNowSelectedIcons = { "icon_home_unselected.png", "icon_order.png", "icon_menu_unselected.png", "icon_locations_unselected.png" };
+
         public readonly MainPage Main;
         public readonly List<string> Alerts = new List<string>();
         public bool Answer;
@@ -45,6 +47,8 @@ namespace WeborderBaseNew.Tests
         public List<MasterPageItem> Entries => Menu.listView.ItemsSource.Cast<MasterPageItem>().ToList();
         public string HomeStoreLabel => Menu.Descendants().OfType<Label>().Last().Text;
         public Page Shown => ((NavigationPage)Main.Detail).CurrentPage;
+
+        public static string MenuAddress(Page page) => page.Descendants().OfType<HybridWebView>().Single().Uri;
 
         public Page Tap(string title)
         {

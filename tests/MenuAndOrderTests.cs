@@ -9,14 +9,12 @@ namespace WeborderBaseNew.Tests
     {
         const string Reminder = "Right now, you're seeing a default menu.  Please set your Home Store to see your location's menu.";
 
-        static string MenuAddress(Page page) => page.Descendants().OfType<HybridWebView>().Single().Uri;
-
         [Fact]
         public void MenuAddressAndReminderFollowTheHomeStore()
         {
             var phone = new Driver();
             var menu = phone.Tap("View Menu");
-            Assert.EndsWith("shop-menu-new.htm?keylok=1085", MenuAddress(menu));
+            Assert.EndsWith("shop-menu-new.htm?keylok=1085", Driver.MenuAddress(menu));
             Assert.Equal(new[] { Reminder }, phone.Alerts);
             menu.SendDisappearing();
             menu.SendAppearing();
@@ -24,7 +22,7 @@ namespace WeborderBaseNew.Tests
 
             Settings.KeylokSetting = 1102;
             Settings.IsHomeStoreSet = true;
-            Assert.EndsWith("?keylok=1102", MenuAddress(phone.Tap("View Menu")));
+            Assert.EndsWith("?keylok=1102", Driver.MenuAddress(phone.Tap("View Menu")));
             Assert.Single(phone.Alerts);
         }
 
@@ -44,7 +42,7 @@ namespace WeborderBaseNew.Tests
             bridge.InvokeAction("42");
             var order = Assert.IsType<OrderPage>(phone.Shown);
             Assert.Equal("https://orders.example/store/Item/New/42", ((UrlWebViewSource)order.Descendants().OfType<GeoWebView>().Single().Source).Url);
-            Assert.Equal(new[] { "icon_home_unselected.png", "icon_order.png", "icon_menu_unselected.png", "icon_locations_unselected.png" }, phone.Entries.Select(entry => entry.IconSource));
+            Assert.Equal(Driver.OrderNowSelectedIcons, phone.Entries.Select(entry => entry.IconSource));
             Assert.Single(phone.Entries, entry => entry.TextColor == Color.FromHex("#007AC2"));
             Assert.False(phone.Main.IsPresented);
         }

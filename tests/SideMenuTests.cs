@@ -45,7 +45,7 @@ namespace WeborderBaseNew.Tests
             Assert.Equal(Color.FromHex("#007AC2"), ((NavigationPage)phone.Main.Detail).BarBackgroundColor);
             var selected = phone.Entries.Where(entry => entry.TextColor == Color.FromHex("#007AC2")).ToList();
             Assert.Equal(new[] { "Order Now!" }, selected.Select(entry => entry.Title));
-            Assert.Equal(new[] { "icon_home_unselected.png", "icon_order.png", "icon_menu_unselected.png", "icon_locations_unselected.png" }, phone.Entries.Select(entry => entry.IconSource));
+            Assert.Equal(Driver.OrderNowSelectedIcons, phone.Entries.Select(entry => entry.IconSource));
             Assert.Null(phone.Menu.listView.SelectedItem);
             Assert.False(phone.Main.IsPresented);
 

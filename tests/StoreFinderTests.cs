@@ -70,7 +70,7 @@ namespace WeborderBaseNew.Tests
             Assert.Equal("Current Home Store", setHome.Text);
             Assert.False(setHome.IsEnabled);
             Assert.Equal("Downtown", phone.HomeStoreLabel);
-            Assert.EndsWith("?keylok=1085", phone.Tap("View Menu").Descendants().OfType<HybridWebView>().Single().Uri);
+            Assert.EndsWith("?keylok=1085", Driver.MenuAddress(phone.Tap("View Menu")));
             Assert.Empty(phone.Alerts);
         }
 
