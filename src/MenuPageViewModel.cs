@@ -8,7 +8,7 @@ namespace WeborderBaseNew
     {
         public bool AlreadyNagged;
 
-        string _interactiveMenuURL = "http://orders.example/shop/custom/interactive-menu/shop-menu-new.htm";
+        string _interactiveMenuURL = "https://orders.example/shop/custom/interactive-menu/shop-menu-new.htm";
         int _defaultStoreKeylok = 1085;
 
         public string SelectedItemID = "";

@@ -14,7 +14,7 @@ namespace WeborderBaseNew.Tests
         {
             var phone = new Driver();
             var menu = phone.Tap("View Menu");
-            Assert.EndsWith("shop-menu-new.htm?keylok=1085", Driver.MenuAddress(menu));
+            Assert.Equal("https://orders.example/shop/custom/interactive-menu/shop-menu-new.htm?keylok=1085", Driver.MenuAddress(menu));
             Assert.Equal(new[] { Reminder }, phone.Alerts);
             menu.SendDisappearing();
             menu.SendAppearing();
