@@ -172,34 +172,40 @@ namespace WeborderBaseNew
         }
 
         /// <summary>
-        /// Callers cannot await this. A non-success status leaves Stores null and no pins on the
-        /// map.
+        /// Callers cannot await this. A non-success status, or a request that fails or times out,
+        /// leaves Stores null and no pins on the map.
         /// </summary>
         private async void GetStores()
 		{
-			HttpClient httpClient = new HttpClient();
-			HttpResponseMessage response = await httpClient.GetAsync(API_URL);
-
-			if (response.IsSuccessStatusCode)
+			try
 			{
-				Stores = JsonConvert.DeserializeObject<List<StoreInfo>>(await response.Content.ReadAsStringAsync());
-                NotifyPropertyChanged("Stores");
-                // This waits for the pins and any permission prompt, so the home store details
-                // appear only after the map work is done.
-                await PopulateMap();
-                if (Settings.IsHomeStoreSet)
-                {
-                    // If the saved store is not in the returned list, SelectedStore stays null and
-                    // the details stay empty.
-                    SelectedStore = Stores.FirstOrDefault(x => x.KeylokNo == Settings.KeylokSetting);
-                    NotifyPropertyChanged("StoreName");
-                    NotifyPropertyChanged("StorePhone");
-                    NotifyPropertyChanged("StoreAddress");
-                    NotifyPropertyChanged("StoreHoursToday");
-                    NotifyPropertyChanged("IsStoreSelected");
-                    NotifyPropertyChanged("IsStoreSelectedAndNotHomeStore");
-                    NotifyPropertyChanged("HomeStoreButtonLabel");
-                }
+				HttpClient httpClient = new HttpClient();
+				HttpResponseMessage response = await httpClient.GetAsync(API_URL);
+
+				if (response.IsSuccessStatusCode)
+				{
+					Stores = JsonConvert.DeserializeObject<List<StoreInfo>>(await response.Content.ReadAsStringAsync());
+                    NotifyPropertyChanged("Stores");
+                    // This waits for the pins and any permission prompt, so the home store details
+                    // appear only after the map work is done.
+                    await PopulateMap();
+                    if (Settings.IsHomeStoreSet)
+                    {
+                        // If the saved store is not in the returned list, SelectedStore stays null and
+                        // the details stay empty.
+                        SelectedStore = Stores.FirstOrDefault(x => x.KeylokNo == Settings.KeylokSetting);
+                        NotifyPropertyChanged("StoreName");
+                        NotifyPropertyChanged("StorePhone");
+                        NotifyPropertyChanged("StoreAddress");
+                        NotifyPropertyChanged("StoreHoursToday");
+                        NotifyPropertyChanged("IsStoreSelected");
+                        NotifyPropertyChanged("IsStoreSelectedAndNotHomeStore");
+                        NotifyPropertyChanged("HomeStoreButtonLabel");
+                    }
+				}
+			}
+			catch (Exception)
+			{
 			}
 		}
 

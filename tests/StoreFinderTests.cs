@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 
 using Plugin.Geolocator;
 using Plugin.Permissions;
@@ -47,6 +48,21 @@ namespace WeborderBaseNew.Tests
             page = (StoreFinder)new Driver(clearSettings: false).Tap("Find a Store");
             Driver.WaitFor(() => Model(page).StoreName == "Riverside");
             Assert.Equal("Current Home Store", Model(page).HomeStoreButtonLabel);
+
+            var url = typeof(StoreFinderViewModel).GetField("API_URL", BindingFlags.NonPublic | BindingFlags.Static);
+            var served = url.GetValue(null);
+            url.SetValue(null, "http://127.0.0.1:9/shop/api/stores");
+            try
+            {
+                var offline = new Driver();
+                page = (StoreFinder)offline.Tap("Find a Store");
+                Assert.Same(page, offline.Shown);
+                Assert.Empty(MapOf(page).Pins);
+            }
+            finally
+            {
+                url.SetValue(null, served);
+            }
         }
 
         [Fact]
