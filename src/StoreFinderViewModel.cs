@@ -211,8 +211,8 @@ namespace WeborderBaseNew
 
         private async Task PopulateMap()
         {
-            // Each pin carries only the store name, which Pin_Clicked uses to find the store
-            // again.
+            // Each pin carries the store's name and position, which Pin_Clicked uses to find the
+            // store again.
             foreach(StoreInfo store in Stores)
             {
 				Position storePosition = new Position(store.Lat, store.Lng);
@@ -282,10 +282,9 @@ namespace WeborderBaseNew
         //MAP SECTION
 		private void Pin_Clicked(object sender, EventArgs e)
 		{
-			// The lookup is by name, so stores sharing a Name always resolve to the first one in
-			// the list.
+			// The lookup is by name and position, so stores sharing a Name resolve to the tapped one.
 			var s = (sender as Pin).Label;
-			var storeClickedOn = Stores.First(x => x.Name == s);
+			var storeClickedOn = Stores.First(x => x.Name == s && (sender as Pin).Position.Equals(new Position(x.Lat, x.Lng)));
 			
 			SelectedStore = storeClickedOn;
 
