@@ -283,8 +283,8 @@ namespace WeborderBaseNew
 		private void Pin_Clicked(object sender, EventArgs e)
 		{
 			// The lookup is by name and position, so stores sharing a Name resolve to the tapped one.
-			var s = (sender as Pin).Label;
-			var storeClickedOn = Stores.First(x => x.Name == s && (sender as Pin).Position.Equals(new Position(x.Lat, x.Lng)));
+			var pin = sender as Pin;
+			var storeClickedOn = Stores.First(x => x.Name == pin.Label && pin.Position.Equals(new Position(x.Lat, x.Lng)));
 			
 			SelectedStore = storeClickedOn;
 
